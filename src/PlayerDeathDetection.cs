@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class PlayerDeathDetection : MonoBehaviour {
+
+	void OnTriggerEnter( Collider other ){
+		if( other.tag == "Spike" ){
+
+			// The splat is placed at the ball before GameOver hides the player.
+			GameObject adj = (GameObject)Instantiate( Resources.Load( "Splat" ) );
+			adj.transform.position = transform.position;
+
+			GameManager.Instance ().GameOver ();
+
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Applies localPositionTablet when height over width exceeds 1.55, otherwise resets to the origin.
+/// </summary>
+public class TabletMover : MonoBehaviour 
+{
+	public Vector3 localPositionTablet;
+	
+	void Start () 
+	{
+		if( (float)Screen.height / (float)Screen.width > 1.55f)
+			transform.localPosition = localPositionTablet;
+		else
+			transform.localPosition = Vector3.zero;
+	}
+
+	void Update () 
+	{
+	
+	}
+}
