@@ -147,11 +147,14 @@ public class GameManager : MonoBehaviour{
 
 	}
 
+	/// <summary>
+	/// Counts game overs and, unless ads are removed, shows an interstitial every third one.
+	/// </summary>
 	void UpdateInterstital(){
-
-		
-
-
+		interstitalCounter++;
+		if( !isAdsRemoved && interstitalCounter % 3 == 0 ){
+			AVInterstitialManager.Instance.ShowInterstitial();
+		}
 	}
 
 
@@ -170,6 +173,7 @@ public class GameManager : MonoBehaviour{
 		// 15. Integer division drops fractions.
 		averageScore += score;
 		averageScore /= 2;
+		matchesPlayed++;
 
 		UpdateInterstital();
 
@@ -226,7 +230,7 @@ public class GameManager : MonoBehaviour{
 
 			AVMsgBox.Show( "Rate?", "Rate the game five stars, " + 
 				"so we can keep creating great updates!", AVMsgBoxType.YES_NO, (response) => {
-				if( response == AVMsgBoxResponse.BTN_YES ){
+				if( response == AVMsgBoxResponse.YES ){
 					Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.spin&hl=en_GB");
 				}
 			});
