@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's player loop, which the host (example/) drives: each frame,
-// behaviours on active objects get Awake once, then Start once if enabled, then Update if enabled;
+// behaviours on active objects get Awake once, then Start once if enabled, then Update if enabled
+// (an object activated during a frame gets Awake and Start in the next);
 // then colliders that begin to overlap call OnTriggerEnter on both objects, and due Destroys happen.
 // Methods are found by name, public or not, as the engine does.
 using System;
@@ -33,8 +34,8 @@ namespace UnityEngine
 			Time.time = (float)clock;
 			Time.deltaTime = deltaTime;
 			Send( "Awake", b => !b.awoken && ( b.awoken = true ) );
-			Send( "Start", b => b.enabled && !b.started && ( b.started = true ) );
-			Send( "Update", b => b.enabled );
+			Send( "Start", b => b.awoken && b.enabled && !b.started && ( b.started = true ) );
+			Send( "Update", b => b.started && b.enabled );
 			Triggers();
 			foreach( var due in destroys.Where( d => d.time <= Time.time ).ToList() ){
 				destroys.Remove( due );
