@@ -68,7 +68,7 @@ public class ExampleScene
 		// The preloader screen takes taps, so none starts a match behind it.
 		preloaderScreen = preloader.preloaderMain = Solid( Make( "PreloaderScreen", null, 0, 0, -19 ), 15, "MenuButton" );
 		logo = Make( "Logo", preloaderScreen.transform, 0, 0, 0 );
-		logo.AddComponent<DestroySelf>().destroyTime = 3.5f;
+		logo.AddComponent<DestroySelf>().destroyTime = 2;
 
 		GameObject main = preloader.gameMain = Make( "Game", null, 0, 0 );
 		main.SetActive( false );
