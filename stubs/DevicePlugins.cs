@@ -21,10 +21,13 @@ public class AVInterstitialManager
 	public Action InterstitialDismissedAction;
 	public bool isShowing;
 
+	/// <summary>
+	/// As the ad appears, the plug-in calls back on the main thread in a later frame.
+	/// </summary>
 	public void ShowInterstitial(){
 		Debug.Log( "Ads: interstitial shown" );
 		isShowing = true;
-		if( InterstitialPresentedAction != null ) InterstitialPresentedAction();
+		new GameObject( "InterstitialCallback" ).AddComponent<PluginCallback>().action = InterstitialPresentedAction;
 	}
 
 	/// <summary>
@@ -35,6 +38,16 @@ public class AVInterstitialManager
 		Debug.Log( "Ads: interstitial closed" );
 		isShowing = false;
 		if( InterstitialDismissedAction != null ) InterstitialDismissedAction();
+	}
+}
+
+public class PluginCallback : MonoBehaviour
+{
+	public Action action;
+
+	void Update(){
+		if( action != null ) action();
+		Destroy( gameObject );
 	}
 }
 
