@@ -253,7 +253,7 @@ public class ExampleScene
 		Engine.Frame( FrameTime );
 	}
 
-	public string Screen(){
+	public string CurrentScreen(){
 		if( preloaderScreen.activeSelf ) return "preloader";
 		if( game.isPlaying ) return "match";
 		return game.backButtonManager.currentGameState == BackButtonManager.GameStates.GameOver ? "game over" : "title";
@@ -265,7 +265,7 @@ public class ExampleScene
 		if( AVMsgBox.openTitle != null ) open.Add( "message box \"" + AVMsgBox.openTitle + "\"" );
 		if( AVInterstitialManager.Instance.isShowing ) open.Add( "interstitial" );
 		return string.Format( CultureInfo.InvariantCulture, "[{0:0.00}s] {1} | points {2} | {3} | {4} | tip \"{5}\" | sound {6} | ads {7} | colour {8} | open: {9}",
-			Time.time, Screen(), game.scoreUI.text, game.scoreEndUI.text, game.bestScoreUI.text, tip.text,
+			Time.time, CurrentScreen(), game.scoreUI.text, game.scoreEndUI.text, game.bestScoreUI.text, tip.text,
 			buttons["sound"].GetComponent<tk2dSprite>().spriteName,
 			buttons["removeads"].GetComponent<tk2dSprite>().spriteName, ball.GetComponent<tk2dSprite>().color, open.Count == 0 ? "none" : string.Join( ", ", open ) );
 	}

@@ -12,28 +12,28 @@ public class JobTests : SceneTest
 {
 	[Fact]
 	public void PreloaderGivesWayAfterThreeSeconds(){
-		Assert.Equal( "preloader", scene.Screen() );
+		Assert.Equal( "preloader", scene.CurrentScreen() );
 		Do( "wait 2.9" );
-		Assert.Equal( "preloader", scene.Screen() );
+		Assert.Equal( "preloader", scene.CurrentScreen() );
 		Do( "wait 0.2" );
-		Assert.Equal( "title", scene.Screen() );
+		Assert.Equal( "title", scene.CurrentScreen() );
 	}
 
 	[Fact]
 	public void TapStartsAMatch_NotWithinASecondOfLosingNorOnAMenuButton(){
 		Do( "wait 4", "tap", "wait 1" );
-		Assert.Equal( "match", scene.Screen() );
+		Assert.Equal( "match", scene.CurrentScreen() );
 		Assert.True( scene.ball.activeInHierarchy );
 		Assert.False( scene.game.tapToPlay.activeSelf );
 		Assert.InRange( scene.title.transform.eulerAngles.y, 90, 180 );
 
 		PlayAndLose();
 		Do( "wait 0.5", "tap" );
-		Assert.Equal( "game over", scene.Screen() );
+		Assert.Equal( "game over", scene.CurrentScreen() );
 		Do( "wait 0.6", "tap share" );
-		Assert.Equal( "game over", scene.Screen() );
+		Assert.Equal( "game over", scene.CurrentScreen() );
 		Do( "tap" );
-		Assert.Equal( "match", scene.Screen() );
+		Assert.Equal( "match", scene.CurrentScreen() );
 	}
 
 	[Fact]
@@ -70,7 +70,7 @@ public class JobTests : SceneTest
 		Assert.NotEqual( "", scene.tip.text );
 		Assert.Equal( scene.game.gameColour, scene.ball.GetComponent<tk2dSprite>().color );
 		Do( "wait 0.6" );
-		Assert.Equal( 1, SpriteColour( "share" ).a );
+		Assert.Equal( 1, scene.buttons["share"].GetComponent<tk2dSprite>().color.a );
 		Assert.True( scene.buttons["share"].GetComponent<Collider>().enabled );
 
 		Relaunch();

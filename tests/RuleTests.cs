@@ -28,7 +28,7 @@ public class RuleTests : SceneTest
 
 		Touch( "credits", true );
 		Assert.True( scene.credits.activeSelf );
-		Assert.Equal( "title", scene.Screen() );
+		Assert.Equal( "title", scene.CurrentScreen() );
 	}
 
 	[Fact]
@@ -65,14 +65,14 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void BackKeyClosesCreditsQuitsOnTitleAndGameOverAndNothingInAMatch(){
 		Do( "wait 4", "tap credits", "tap" );
-		Assert.Equal( "title", scene.Screen() );
+		Assert.Equal( "title", scene.CurrentScreen() );
 		Do( "back" );
 		Assert.False( scene.credits.activeSelf );
 		Assert.False( scene.hasQuit );
 		Do( "tap credits", "tap close" );
 		Assert.False( scene.credits.activeSelf );
 		Do( "tap", "back" );
-		Assert.Equal( "match", scene.Screen() );
+		Assert.Equal( "match", scene.CurrentScreen() );
 		Assert.False( scene.hasQuit );
 		PlayAndLose();
 		Do( "back" );
@@ -91,9 +91,9 @@ public class RuleTests : SceneTest
 		PlayAndLose();
 		Assert.Contains( "interstitial shown", output.ToString() );
 		Assert.Contains( "open: interstitial", Do( "wait 1.1", "tap" ) );
-		Assert.Equal( "game over", scene.Screen() );
+		Assert.Equal( "game over", scene.CurrentScreen() );
 		Assert.Contains( "open: none", Do( "close" ) );
 		Do( "tap" );
-		Assert.Equal( "match", scene.Screen() );
+		Assert.Equal( "match", scene.CurrentScreen() );
 	}
 }

@@ -45,13 +45,9 @@ public abstract class SceneTest : IDisposable
 	/// Starts a match (after the preloader or a loss) and plays on until a spike hits the ball.
 	/// </summary>
 	protected string PlayAndLose(){
-		Do( scene.Screen() == "preloader" ? "wait 4" : "wait 1.1", "tap" );
-		Assert.Equal( "match", scene.Screen() );
+		Do( scene.CurrentScreen() == "preloader" ? "wait 4" : "wait 1.1", "tap" );
+		Assert.Equal( "match", scene.CurrentScreen() );
 		for( int i = 0; i < 600 && scene.game.isPlaying; i++ ) Do( "wait 0.5" );
 		return scene.Status();
-	}
-
-	protected Color SpriteColour( string button ){
-		return scene.buttons[button].GetComponent<tk2dSprite>().color;
 	}
 }

@@ -102,7 +102,7 @@ namespace UnityEngine
 		public static string path = "PlayerPrefs.txt";
 		static Dictionary<string, int> values = new Dictionary<string, int>();
 
-		public static void Load(){
+		internal static void Load(){
 			values = File.Exists( path ) ? File.ReadAllLines( path ).Select( line => line.Split( '=' ) ).ToDictionary( kv => kv[0], kv => int.Parse( kv[1] ) ) : new Dictionary<string, int>();
 		}
 

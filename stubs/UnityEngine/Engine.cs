@@ -86,8 +86,7 @@ namespace UnityEngine
 
 		static void Remove( Object obj ){
 			obj.destroyed = true;
-			if( obj is GameObject go ) scene.Remove( go );
-			else ( (Component)obj ).gameObject.components.Remove( (Component)obj );
+			scene.Remove( obj as GameObject );
 		}
 	}
 }
