@@ -17,7 +17,7 @@ public class AchievementHandler : MonoBehaviour {
 		achivementHandler = this;
 	}
 
-	public eAchivementType GetAchivementType( eAchievements achievement ){
+	eAchivementType GetAchivementType( eAchievements achievement ){
 		return achievement <= eAchievements.Points200 ? eAchivementType.Points : eAchivementType.Played;
 	}
 
