@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Applies localPositionTablet when height over width exceeds 1.55, otherwise resets to the origin.
+/// Applies localPositionTablet when height over width is 1.55 or less (tablets), otherwise resets to the origin.
 /// </summary>
 public class TabletMover : MonoBehaviour 
 {
@@ -9,7 +9,7 @@ public class TabletMover : MonoBehaviour
 	
 	void Start () 
 	{
-		if( (float)Screen.height / (float)Screen.width > 1.55f)
+		if( (float)Screen.height / (float)Screen.width <= 1.55f)
 			transform.localPosition = localPositionTablet;
 		else
 			transform.localPosition = Vector3.zero;

@@ -165,7 +165,7 @@ public class JobTests : SceneTest
 		Assert.False( scene.iosNote.activeSelf );
 		Assert.False( scene.credits.activeSelf );
 		Assert.Equal( 1, scene.title.transform.localScale.x );
-		Assert.Equal( 0.5f, scene.hud.transform.localPosition.y );
+		Assert.Equal( 0, scene.hud.transform.localPosition.y );
 		float scale = scene.game.tapToPlay.transform.localScale.x;
 		Do( "wait 0.5" );
 		Assert.NotEqual( scale, scene.game.tapToPlay.transform.localScale.x );
@@ -176,6 +176,6 @@ public class JobTests : SceneTest
 		Relaunch();
 		Do( "wait 4" );
 		Assert.Equal( 0.8f, scene.title.transform.localScale.x );
-		Assert.Equal( 0, scene.hud.transform.localPosition.y );
+		Assert.Equal( 0.5f, scene.hud.transform.localPosition.y );
 	}
 }
