@@ -99,8 +99,8 @@ public class SpikeManager : MonoBehaviour
         }
         else
         {
-            // Scales the angle by 0.95 each frame.
-            worldSpike.eulerAngles = new Vector3(0, 0, worldSpike.eulerAngles.z*0.95f);
+            // Scales the signed angle (-180 to 180) by 0.95 each frame, so the world turns back the short way.
+            worldSpike.eulerAngles = new Vector3(0, 0, Mathf.DeltaAngle(0, worldSpike.eulerAngles.z)*0.95f);
         }
     }
     

@@ -40,7 +40,12 @@ public class JobTests : SceneTest
 	public void TapsReverseTheBall_DodgedSpikesScore_IntervalShrinks_FrameSwaysFromTen(){
 		scene.ball.GetComponent<Collider>().enabled = false;
 		Movement movement = scene.game.playerObject.GetComponent<Movement>();
-		Do( "wait 4", "tap", "tap" );
+		Transform world = scene.game.spikeManager.worldSpike;
+		Do( "wait 4" );
+		world.eulerAngles = new Vector3( 0, 0, -10 );
+		Do( "wait 0.1" );
+		Assert.InRange( world.eulerAngles.z, 350, 360 );
+		Do( "tap", "tap" );
 		int direction = movement.currentDirection;
 		Vector3 before = scene.ball.transform.position;
 		Do( "wait 0.1" );
@@ -52,9 +57,9 @@ public class JobTests : SceneTest
 		FieldInfo spikeDelay = typeof( SpikeManager ).GetField( "spikeDelay", BindingFlags.NonPublic | BindingFlags.Instance );
 		while( scene.game.score < 3 ) Do( "wait 0.5" );
 		Assert.True( (float)spikeDelay.GetValue( scene.game.spikeManager ) < 2 );
-		Assert.Equal( 0, scene.game.spikeManager.worldSpike.eulerAngles.z );
+		Assert.Equal( 0, world.eulerAngles.z );
 		while( scene.game.score < 11 ) Do( "wait 0.5" );
-		Assert.NotEqual( 0, scene.game.spikeManager.worldSpike.eulerAngles.z );
+		Assert.NotEqual( 0, world.eulerAngles.z );
 	}
 
 	[Fact]

@@ -59,6 +59,14 @@ namespace UnityEngine
 		public static float Lerp( float a, float b, float t ){ return a + ( b - a ) * Clamp01( t ); }
 		public static float Sin( float f ){ return (float)Math.Sin( f ); }
 		public static float Abs( float f ){ return Math.Abs( f ); }
+
+		/// <summary>
+		/// The shortest turn from current to target, in degrees from -180 to 180.
+		/// </summary>
+		public static float DeltaAngle( float current, float target ){
+			float delta = ( ( target - current ) % 360 + 360 ) % 360;
+			return delta > 180 ? delta - 360 : delta;
+		}
 	}
 
 	public static class Random
