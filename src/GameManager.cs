@@ -170,7 +170,8 @@ public class GameManager : MonoBehaviour{
 		GoogleAnalytics.Instance.LogPageView ( "GameOverScreen" );
 
 		// Running average that halves the weight of older matches: average 10 and score 20 give
-		// 15. Integer division drops fractions.
+		// 15; a session's first match starts it at its score. Integer division drops fractions.
+		if( matchesPlayed == 0 ) averageScore = score;
 		averageScore += score;
 		averageScore /= 2;
 		matchesPlayed++;
