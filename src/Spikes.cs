@@ -6,7 +6,7 @@ public class Spikes : MonoBehaviour {
 	/// True lerps from endPosition back to startPosition; false lerps from startPosition to
 	/// endPosition.
 	/// </summary>
-	private bool isGoingToCenter = true;
+	private bool isGoingToStart = true;
 
 	public Transform startPosition;
 	public Transform endPosition;
@@ -28,10 +28,10 @@ public class Spikes : MonoBehaviour {
 			lastTime = Time.time;
 		}
 		if (isStart){
-			isGoingToCenter = true;
+			isGoingToStart = true;
 		}
 		else{
-			isGoingToCenter = false;
+			isGoingToStart = false;
 		}
 	}
 
@@ -40,7 +40,7 @@ public class Spikes : MonoBehaviour {
 	}
 
 	public void ResetSpike(){
-		isGoingToCenter = true;
+		isGoingToStart = true;
 		// Backdating by two spike times makes Update treat the return as finished, so the spike
 		// rests at its start.
 		lastTime = Time.time - spikeTime * 2;
@@ -49,7 +49,7 @@ public class Spikes : MonoBehaviour {
 
 	void Update(){
 		double passedTime = Time.time - lastTime;
-		if (!isGoingToCenter) {
+		if (!isGoingToStart) {
 			if( passedTime < spikeTime ){
 				transform.position = Vector3.Lerp(startPosition.position, endPosition.position, ((float)passedTime / spikeTime));
 			}

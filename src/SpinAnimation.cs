@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class SpinAnimation : MonoBehaviour {
-	private float currentAngle = 0;
+	private float targetAngle = 0;
 
 	public float spinTime = 1;
 
 	void Awake(){
-		currentAngle = 0;
+		targetAngle = 0;
 	}
 
 	/// <summary>
@@ -14,25 +14,25 @@ public class SpinAnimation : MonoBehaviour {
 	/// </summary>
 	public void Activate( bool isStart ){
 		if( isStart ){
-			currentAngle = 0;
+			targetAngle = 0;
 		}
 		else{
-			currentAngle = 180;
+			targetAngle = 180;
 		}
 	}
 
 	void Update(){
-		if( currentAngle > 0 ){
+		if( targetAngle > 0 ){
 			//check for if its already on its way to a point
-			if( currentAngle - transform.eulerAngles.y > 0.001f ){
+			if( targetAngle - transform.eulerAngles.y > 0.001f ){
 				// Eases by spinTime * deltaTime of the remaining angle each frame and stops within
 				// 0.001 degrees.
-				transform.eulerAngles = new Vector3( 0, Mathf.Lerp( transform.eulerAngles.y, currentAngle, spinTime * Time.deltaTime ), 0 );
+				transform.eulerAngles = new Vector3( 0, Mathf.Lerp( transform.eulerAngles.y, targetAngle, spinTime * Time.deltaTime ), 0 );
 			}
 		}
 		else{
-			if( transform.eulerAngles.y - currentAngle > 0.001f ){
-				transform.eulerAngles = new Vector3( 0, Mathf.Lerp( transform.eulerAngles.y, currentAngle, spinTime * Time.deltaTime ), 0 );
+			if( transform.eulerAngles.y - targetAngle > 0.001f ){
+				transform.eulerAngles = new Vector3( 0, Mathf.Lerp( transform.eulerAngles.y, targetAngle, spinTime * Time.deltaTime ), 0 );
 			}
 		}
 	}
