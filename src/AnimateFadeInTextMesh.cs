@@ -8,18 +8,18 @@ public class AnimateFadeInTextMesh : MonoBehaviour {
 	
 	private double lastTime;
 	
-	tk2dTextMesh ownSprite;
+	tk2dTextMesh ownText;
 
 	public bool shouldAlphaZero = true;
 
 	private bool isFadingOut = true;
 	
 	void Awake(){
-		ownSprite = GetComponent<tk2dTextMesh>();
+		ownText = GetComponent<tk2dTextMesh>();
 		if( shouldAlphaZero ){
 			// Backdated so Update sees the fade as done and keeps alpha at 0.
 			lastTime = Time.time - ( fadeTime * 2 );
-			ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 0 );
+			ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 0 );
 		}
 	}
 	
@@ -30,10 +30,10 @@ public class AnimateFadeInTextMesh : MonoBehaviour {
 		isFadingOut = fadeLevel;
 		lastTime = Time.time;
 		if( isFadingOut ){
-			ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 0 );
+			ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 0 );
 		}
 		else{
-			ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 1 );
+			ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 1 );
 		}
 	}
 	
@@ -44,19 +44,19 @@ public class AnimateFadeInTextMesh : MonoBehaviour {
 		// or NaN, so alpha snaps to its end value.
 		if( timePassed / fadeTime < 1 ){
 			if( isFadingOut ){
-				ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 1 - (float)timePassed / fadeTime );
+				ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 1 - (float)timePassed / fadeTime );
 			}
 			else{
-				ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, (float)timePassed / fadeTime );
+				ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, (float)timePassed / fadeTime );
 			}
 		}
 		else{
 			// Once the fade is done, the end alpha is rewritten every frame.
 			if( isFadingOut ){
-				ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 0 );
+				ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 0 );
 			}
 			else{
-				ownSprite.color = new Color( ownSprite.color.r, ownSprite.color.g, ownSprite.color.b, 1 );
+				ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 1 );
 			}
 		}
 	}

@@ -42,8 +42,8 @@ public class Movement : MonoBehaviour {
 
 		// Scales the step so moveSpeed acts as a per-frame value at 47 frames per second; at 47
 		// fps the factor is 1.
-		float framesPerFLike47 = Time.deltaTime * 47;
+		float frameScale = Time.deltaTime * 47;
 
-		transform.RotateAround( transform.forward, ( moveSpeed + bonusSpeed ) * currentDirection * framesPerFLike47 );
+		transform.RotateAround( transform.forward, ( moveSpeed + bonusSpeed ) * currentDirection * frameScale );
 	}
 }

@@ -20,14 +20,14 @@ public class MusicScaler : MonoBehaviour {
  		// Reads detail samples from channel 0 of the mixed output.
  		AudioListener.GetOutputData( samples, 0 );
 		
-		float average = 0;
+		float sampleSum = 0;
 		for( int i=0; i<samples.Length; i++ ){
-			average += Mathf.Abs( samples[i] );
+			sampleSum += Mathf.Abs( samples[i] );
 		}
 
 
 		// A sum, not a mean, so raising detail also enlarges the scale.
-		float scaleSize = average * amplitude + startScale.y;
+		float scaleSize = sampleSum * amplitude + startScale.y;
 		
 		transform.localScale = Vector3.Lerp( transform.localScale, new Vector3( scaleSize, scaleSize, scaleSize ), 0.5f );
 

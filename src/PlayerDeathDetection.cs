@@ -6,8 +6,8 @@ public class PlayerDeathDetection : MonoBehaviour {
 		if( other.tag == "Spike" ){
 
 			// The splat is placed at the ball before GameOver hides the player.
-			GameObject adj = (GameObject)Instantiate( Resources.Load( "Splat" ) );
-			adj.transform.position = transform.position;
+			GameObject splat = (GameObject)Instantiate( Resources.Load( "Splat" ) );
+			splat.transform.position = transform.position;
 
 			GameManager.Instance ().GameOver ();
 
