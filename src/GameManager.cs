@@ -90,9 +90,9 @@ public class GameManager : MonoBehaviour{
 		}
 
 		// The open count stops rising at 50; the rating prompt only needs it to reach 3.
-		int rateNum = PlayerPrefs.GetInt( "TimesOpenned" ) + 1;
-		if( rateNum < 50 ){
-			PlayerPrefs.SetInt( "TimesOpenned", rateNum );
+		int timesOpened = PlayerPrefs.GetInt( "TimesOpenned" ) + 1;
+		if( timesOpened < 50 ){
+			PlayerPrefs.SetInt( "TimesOpenned", timesOpened );
 			PlayerPrefs.Save();
 		}
 	}
@@ -309,8 +309,8 @@ public class GameManager : MonoBehaviour{
 			// While not playing, the interstitial blocker is forced off every 5 seconds.
 			if( Time.time - timeSinceInterstital > 5 ){
 				timeSinceInterstital = Time.time;
-				if( interstitalCollider.gameObject.active ){
-					interstitalCollider.gameObject.SetActive( false );
+				if( interstitalCollider.active ){
+					interstitalCollider.SetActive( false );
 				}
 			}
 		}
@@ -323,7 +323,7 @@ public class GameManager : MonoBehaviour{
 			// object tagged MenuButton within 100 units.
 			if( Time.time - timeSinceLost > 1 ){
 				Ray ray = Camera.main.ScreenPointToRay( Input.mousePosition );
-				RaycastHit hit = new RaycastHit();
+				RaycastHit hit;
 				bool hitSomething = Physics.Raycast(ray, out hit, 100);
 				if( (hitSomething && hit.transform.tag != "MenuButton") || !hitSomething ){
 					if (Input.GetMouseButtonDown(0)) {
