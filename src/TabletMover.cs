@@ -9,7 +9,7 @@ public class TabletMover : MonoBehaviour
 	
 	void Start () 
 	{
-		if( (float)Screen.height / (float)Screen.width <= 1.55f)
+		if( (float)Screen.height / Screen.width <= 1.55f)
 			transform.localPosition = localPositionTablet;
 		else
 			transform.localPosition = Vector3.zero;
