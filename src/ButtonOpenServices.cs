@@ -6,20 +6,20 @@ public class ButtonOpenServices : MonoBehaviour
 {
 	public ButtonHandler buttonHandler;
 
-	public ButtonOpenServices.ServiceButtonType serviceButtonType;
+	public ServiceButtonType serviceButtonType;
 
 	private void Start ()
 	{
-		this.buttonHandler.buttonReleaseEvent += new ButtonHandlerRelease (this.OpenServices);
+		buttonHandler.buttonReleaseEvent += OpenServices;
 
 		// Only the remove-ads button listens for the purchase. Its sprite reads "adButtonRemove"
 		// until ads are removed.
-		if (this.serviceButtonType == ButtonOpenServices.ServiceButtonType.RemoveAdIAP) {
-			AppConstants.IAP.Purchases [0].OnBought += new InAppBoughtFunction (this.RemoveAds);
+		if (serviceButtonType == ServiceButtonType.RemoveAdIAP) {
+			AppConstants.IAP.Purchases [0].OnBought += RemoveAds;
 			if (PlayerPrefs.GetInt ("RemoveAds") == 0) {
-				base.GetComponent<tk2dSprite> ().SetSprite ("adButtonRemove");
+				GetComponent<tk2dSprite> ().SetSprite ("adButtonRemove");
 			} else {
-				base.GetComponent<tk2dSprite> ().SetSprite ("adButton");
+				GetComponent<tk2dSprite> ().SetSprite ("adButton");
 			}
 		}
 	}
@@ -32,9 +32,9 @@ public class ButtonOpenServices : MonoBehaviour
 		PlayerPrefs.SetInt ("RemoveAds", 1);
 		PlayerPrefs.Save ();
 		if (PlayerPrefs.GetInt ("RemoveAds") == 0) {
-			base.GetComponent<tk2dSprite> ().SetSprite ("adButtonRemove");
+			GetComponent<tk2dSprite> ().SetSprite ("adButtonRemove");
 		} else {
-			base.GetComponent<tk2dSprite> ().SetSprite ("adButton");
+			GetComponent<tk2dSprite> ().SetSprite ("adButton");
 		}
 		AVAdMobManager.Instance.HideBanner ();
 		GameManager.Instance ().isAdsRemoved = true;
@@ -42,8 +42,8 @@ public class ButtonOpenServices : MonoBehaviour
 
 	private void OpenServices (object sender, EventArgs e)
 	{
-		switch (this.serviceButtonType) {
-		case ButtonOpenServices.ServiceButtonType.GameServiceLeaderboard:
+		switch (serviceButtonType) {
+		case ServiceButtonType.GameServiceLeaderboard:
 			// Pushes the stored best score before the board is shown.
 			GameServicesInterface.Instance.UpdateScore (AppConstants.Leaderboards [0], PlayerPrefs.GetInt ("BestScore"));
 			// Without sign-in the tap only signs in, and the user must tap again to see the board.
@@ -54,7 +54,7 @@ public class ButtonOpenServices : MonoBehaviour
 				GameServicesInterface.Instance.SignIn ();
 				return;
 			}
-		case ButtonOpenServices.ServiceButtonType.GameServiceAchivements:
+		case ServiceButtonType.GameServiceAchivements:
 			// Achievement progress is synced before the list opens.
 			GameManager.Instance ().achievementHandler.UpdateAPI ();
 			if (GameServicesInterface.Instance.IsSignedIn ()) {
@@ -64,20 +64,20 @@ public class ButtonOpenServices : MonoBehaviour
 				GameServicesInterface.Instance.SignIn ();
 				return;
 			}
-		case ButtonOpenServices.ServiceButtonType.RemoveAdIAP:
+		case ServiceButtonType.RemoveAdIAP:
 			// Once ads are removed, this button does nothing.
 			if (PlayerPrefs.GetInt ("RemoveAds") == 0) {
 				InAppUnity.Instance.RequestPurchase (AppConstants.IAP.Purchases [0]);
 				return;
 			}
 			break;
-		case ButtonOpenServices.ServiceButtonType.Share:
+		case ServiceButtonType.Share:
 			{
 				// The best score is shared as text.
 				AVHiddenInterface.AndroidInterface.ShareButton (PlayerPrefs.GetInt ("BestScore").ToString ());
 				return;
 			}
-		case ButtonOpenServices.ServiceButtonType.RateGame:
+		case ServiceButtonType.RateGame:
 			{
 				Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.spin&hl=en_GB");
 				break;
