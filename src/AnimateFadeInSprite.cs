@@ -25,8 +25,8 @@ public class AnimateFadeInSprite : MonoBehaviour {
 	/// <summary>
 	/// True fades out from 1 to 0, false fades in.
 	/// </summary>
-	public void ActivateFade( bool fadeLevel ){
-		isFadingOut = fadeLevel;
+	public void ActivateFade( bool fadeOut ){
+		isFadingOut = fadeOut;
 		lastTime = Time.time;
 		SetAlpha( isFadingOut ? 0 : 1 );
 	}

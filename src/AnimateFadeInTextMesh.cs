@@ -26,8 +26,8 @@ public class AnimateFadeInTextMesh : MonoBehaviour {
 	/// <summary>
 	/// True fades out from 1 to 0, false fades in.
 	/// </summary>
-	public void ActivateFade( bool fadeLevel ){
-		isFadingOut = fadeLevel;
+	public void ActivateFade( bool fadeOut ){
+		isFadingOut = fadeOut;
 		lastTime = Time.time;
 		if( isFadingOut ){
 			ownText.color = new Color( ownText.color.r, ownText.color.g, ownText.color.b, 0 );

@@ -69,8 +69,8 @@ public class SpikeManager : MonoBehaviour
             if (currentStage == CurrentStage.Spinning) 
             {
                 // Scales per-frame spin by frame time; at 47 fps the factor is 1.
-                float deltaSpeed = Time.deltaTime*47;
-                worldSpike.RotateAround(Vector3.forward, currentSpinSpeed * deltaSpeed);
+                float frameScale = Time.deltaTime*47;
+                worldSpike.RotateAround(Vector3.forward, currentSpinSpeed * frameScale);
             }
 
             // A failed side check falls through to the next side, so a busy side shifts its odds
